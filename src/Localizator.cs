@@ -71,8 +71,8 @@ public static class Localizator
                     {"rate","RATE"},
                     {"more","MORE"},
                     {"market","Watch a short video to get angry?"},
-                    {"market2","Watch a short video to unlock the multicolour ball?"},
-                    {"market3","Watch a short video to charge the battery?"},
+                    {"market2","Watch a short video to charge the battery?"},
+                    {"market3","Watch a short video to unlock the multicolour ball?"},
                     
                     {"day1","Day 1"},
                     {"day2","Day 3"},
