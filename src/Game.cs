@@ -130,6 +130,7 @@ public class Game : MonoBehaviour
     void Start()
     {
  
+        RatePanel.AddEnterCount();
         gameMode = PlayerPrefs.GetInt("gameMode", 1);
         countPress = PlayerPrefs.GetInt("countPress", 0);
 
