@@ -591,6 +591,7 @@ public class BallScript2 : MonoBehaviour
     private void StartBallAnimationSet2()
     {
         rainbow.SetActive(true);
+        candyRain.SetActive(true);
         narval.SetActive(true);
         // candy1 never emits visible particles in this set. Its lifetime is 0, so new particles
         // die immediately. candy2 is set to 5 s each frame and dropped to 0 on release, which
