@@ -13,8 +13,6 @@ namespace UnityEngine
         {
             return Engine.ActiveObjects().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
         }
-
-        public override string ToString() { return name; }
     }
 
     public class GameObject : Object
@@ -30,8 +28,6 @@ namespace UnityEngine
             transform = AddComponent<RectTransform>();
             Engine.objects.Add(this);
         }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeInHierarchy
         {
@@ -76,7 +72,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
     }
 
     public class Behaviour : Component
