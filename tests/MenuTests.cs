@@ -35,17 +35,16 @@ public class MenuTests : Session
         Player.Start("Startscreen");
         Run("wait 0.1");
         Assert.Equal("btn_sound_on", Sprite("Sound"));
-        Run("click Sound");
-        Assert.Equal(0, PlayerPrefs.GetInt("sounds", 1));
-        Assert.Equal("btn_sound_off", Sprite("Sound"));
-        Assert.All(GameObject.Find("MusicObject").GetComponents<AudioSource>().Append(Get<AudioSource>("Sounds")), source => Assert.True(source.mute));
-        Player.Start("Startscreen");
-        Run("wait 0.1");
-        Assert.Equal("btn_sound_off", Sprite("Sound"));
-        Run("click Sound");
-        Assert.Equal(1, PlayerPrefs.GetInt("sounds", 0));
-        Assert.Equal("btn_sound_on", Sprite("Sound"));
-        Assert.All(GameObject.Find("MusicObject").GetComponents<AudioSource>().Append(Get<AudioSource>("Sounds")), source => Assert.False(source.mute));
+        foreach (var (sounds, icon, muted) in new[] { (0, "btn_sound_off", true), (1, "btn_sound_on", false) })
+        {
+            Run("click Sound");
+            Assert.Equal(sounds, PlayerPrefs.GetInt("sounds", -1));
+            Assert.Equal(icon, Sprite("Sound"));
+            Assert.All(GameObject.Find("MusicObject").GetComponents<AudioSource>().Append(Get<AudioSource>("Sounds")), source => Assert.Equal(muted, source.mute));
+            Player.Start("Startscreen");
+            Run("wait 0.1");
+            Assert.Equal(icon, Sprite("Sound"));
+        }
     }
 
     [Fact]
