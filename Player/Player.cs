@@ -19,6 +19,7 @@ public static partial class Player
     {
         Console.OutputEncoding = Encoding.UTF8;
         Start(args.Length > 1 && args[0] == "scene" ? args[1] : "Startscreen");
+        Frames(1);
         string line;
         while ((line = Console.ReadLine()) != null && Command(line)) { }
     }
@@ -64,6 +65,10 @@ public static partial class Player
                 Input.Release();
                 Frames(1);
                 break;
+            case "type":
+                Type(words[1], line.Trim().Substring(words[0].Length).Trim().Substring(words[1].Length).Trim());
+                Frames(1);
+                break;
             case "key":
                 Input.Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 Frames(1);
@@ -84,7 +89,7 @@ public static partial class Player
                 Show();
                 break;
             default:
-                Console.WriteLine("commands: click NAME, press X Y, release, key Escape, wait SECONDS, pause, resume, show, quit");
+                Console.WriteLine("commands: click NAME, type NAME TEXT, press X Y, release, key Escape, wait SECONDS, pause, resume, show, quit");
                 break;
         }
         if (quitting) Engine.Quit();
@@ -117,6 +122,14 @@ public static partial class Player
             return;
         }
         foreach (Action handler in controls[control].Where(h => h != null)) handler();
+    }
+
+    /// <summary>The text typed into the named input field.</summary>
+    static void Type(string name, string text)
+    {
+        GameObject field = Engine.ActiveObjects().FirstOrDefault(o => o.name == name && o.GetComponent<Text>() != null);
+        if (field == null) Console.WriteLine("no active input " + name);
+        else field.GetComponent<Text>().text = text;
     }
 
     static void Show()

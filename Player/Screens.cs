@@ -35,9 +35,7 @@ public static partial class Player
         menu.btnDown = Btn("Down", canvas, menu.btnDown2, () => { audio.PlayClick1(click); menu.Down1(); }, menu.Down2);
         menu.soundBtn = Btn("Sound", canvas, null, null, menu.Sound);
         Btn("VK", canvas, null, null, menu.VK);
-        menu.RateWindow = Obj("RateWindow", canvas);
-        Label("RateText", menu.RateWindow, "rate3");
-        menu.RateWindow.SetActive(false);
+        menu.RateWindow = RateWindow(canvas);
         PrivacyWindow(canvas);
     }
 
@@ -278,6 +276,7 @@ public static partial class Player
         control.Phenomenon = Btn("Phenomenon", canvas, control.Phenomenon1, null, control.PhenomenonSelect);
         control.Circle = Obj("Circle", canvas);
         control.Circle.AddComponent<Image>();
+        Btn("Achieve", canvas, null, null, control.Achieve);
         Btn("Play", canvas, null, null, control.Play);
         Btn("Back", canvas, null, null, control.Back);
     }

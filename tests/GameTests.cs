@@ -280,8 +280,8 @@ public class GameTests : Session
         Assert.Null(GameObject.Find("Rate"));
         EnterTwiceAndSqueezeTwice();
         Assert.NotNull(GameObject.Find("Rate"));
-        Run("click Comment", "click Send");
-        Assert.Equal("Your comment...", PlayerPrefs.GetString("rate", ""));
+        Run("click Comment", "type Input Great game", "click Send");
+        Assert.Equal("Great game", PlayerPrefs.GetString("rate", ""));
         Run("click RateNo");
         Assert.Equal("shown", PlayerPrefs.GetString("rateWindow", ""));
         EnterTwiceAndSqueezeTwice();

@@ -16,7 +16,9 @@ public class MenuTests : Session
         Run("click Up");
         Assert.Equal("RATE", TextOf("StartText"));
         Run("click Start");
-        Assert.NotNull(GameObject.Find("RateWindow"));
+        Assert.NotNull(GameObject.Find("Rate"));
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", Run("click RateYes"));
+        Assert.Null(GameObject.Find("Rate"));
         Run("click Up");
         Assert.Equal("START", TextOf("StartText"));
         Run("click Down");
@@ -63,7 +65,7 @@ public class MenuTests : Session
             Assert.Equal(action, TextOf("StartText"));
             Assert.Equal(logo, Sprite("Logo"));
             Assert.Equal(panel, Sprite("Panel"));
-            Assert.Equal(rate, TextOf("RateText"));
+            Assert.Equal(rate, TextOf("RateQuestion"));
             Assert.Equal(title, TextOf("Title"));
         }
         Assert.Equal("", Localizator.GetTextValue("no such key"));
