@@ -161,7 +161,10 @@ public class Game : MonoBehaviour
         // refill.
         if (!savedDate.Equals(string.Empty))
         {
-            DateTime.TryParse(savedDate, out launchDate);
+            // A date that does not read, e.g. in another culture's format, or one ahead of the
+            // clock counts as no time away.
+            if (!DateTime.TryParse(savedDate, out launchDate) || launchDate > DateTime.Now)
+                launchDate = DateTime.Now;
             // Total whole seconds away; for 1 day 2 h 3 min 4 s this is 86400 + 7200 + 180 + 4 =
             // 93784.
             long secondsAway =
@@ -196,6 +199,7 @@ public class Game : MonoBehaviour
             {
                 dzen = MaxDzen;
                 PlayerPrefs.SetString("LaunchDate2", string.Empty);
+                savedDate = string.Empty;
                 timer = 0;
                 PlayerPrefs.SetFloat("timer2", 0);
             }
@@ -755,7 +759,8 @@ public class Game : MonoBehaviour
                 savedDate = DateTime.Now.ToString();
                 PlayerPrefs.SetString("LaunchDate2", savedDate);
             }
-            DateTime.TryParse(savedDate, out launchDate);
+            if (!DateTime.TryParse(savedDate, out launchDate) || launchDate > DateTime.Now)
+                launchDate = DateTime.Now;
             Debug.Log("1 energ: " + launchDate);
             Debug.Log("2 energ: " + DateTime.Now);
             long secondsAway =
@@ -772,6 +777,7 @@ public class Game : MonoBehaviour
             {
                 dzen = MaxDzen;
                 PlayerPrefs.SetString("LaunchDate2", string.Empty);
+                savedDate = string.Empty;
                 timer = 0;
                 PlayerPrefs.SetFloat("timer2", 0);
             }

@@ -104,10 +104,10 @@ public static class Localizator
                     {"logo",Resources.Load<Sprite>("Sprites/buttons/name_ru")},
                     {"grac",Resources.Load<Sprite>("Sprites/results/new_record_ru")},
                     {"more_games_btn",Resources.Load<Sprite>("Images/btn_start_ru_1")},
-                    {"no_btn",Resources.Load<Sprite>("Images/btn_advert_2_eng")},
+                    {"no_btn",Resources.Load<Sprite>("Images/btn_advert_2_ru")},
                     {"ads_text",Resources.Load<Sprite>("Images/advert_ru")},
                     {"yes_btn",Resources.Load<Sprite>("Images/btn_advert_1_ru")},
-                    {"background",Resources.Load<Sprite>("Sprites/Drawable/mipmap-hdpi/bg_startscreen")}
+                    {"background",Resources.Load<Sprite>("Sprites/Drawable/mipmap-ru-hdpi/bg_startscreen")}
                 }
             },
             {
@@ -117,10 +117,10 @@ public static class Localizator
                     {"logo",Resources.Load<Sprite>("Sprites/buttons/name_eng")},
                     {"grac",Resources.Load<Sprite>("Sprites/results/new record_eng")},
                     {"more_games_btn",Resources.Load<Sprite>("Images/bbtn_start_eng_2")},
-                    {"no_btn",Resources.Load<Sprite>("Images/btn_advert_2_ru")},
+                    {"no_btn",Resources.Load<Sprite>("Images/btn_advert_2_eng")},
                     {"ads_text",Resources.Load<Sprite>("Images/advert_eng")},
                     {"yes_btn",Resources.Load<Sprite>("Images/btn_advert_1_eng")},
-                    {"background",Resources.Load<Sprite>("Sprites/Drawable/mipmap-ru-hdpi/bg_startscreen")}
+                    {"background",Resources.Load<Sprite>("Sprites/Drawable/mipmap-hdpi/bg_startscreen")}
                 }
             }
         };

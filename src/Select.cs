@@ -63,8 +63,9 @@ public class Select : MonoBehaviour
 		}
 
 		savedDate = PlayerPrefs.GetString("LaunchDate", string.Empty);
-		// On first run the current time is stored, and the level 3 countdown starts from it.
-		if (savedDate.Equals(string.Empty))
+		// On first run, or when the stored date no longer reads, the current time is stored, and the
+		// level 3 countdown starts from it.
+		if (savedDate.Equals(string.Empty) || !DateTime.TryParse(savedDate, out launchDate))
 			{
 			savedDate = System.DateTime.Now.ToString();
 				PlayerPrefs.SetString("LaunchDate", savedDate);
@@ -115,14 +116,17 @@ public class Select : MonoBehaviour
 		if (isOpen3 == false) {
 			timer += Time.deltaTime;
 			PlayerPrefs.SetFloat ("timer", timer);
-			// The countdown is drawn as DD:HH:MM:SS from the literal 259200, not from limitTime.
-			TimeSpan t = TimeSpan.FromSeconds ((double)(259200f - timer));
+			// The countdown is drawn as DD:HH:MM:SS.
+			TimeSpan t = TimeSpan.FromSeconds ((double)(limitTime - timer));
 			string result = string.Format ("{0:D2}:{1:D2}:{2:D2}:{3:D2}", t.Days, t.Hours, t.Minutes, t.Seconds);
 			TextTimer.GetComponent<Text> ().text = result;
 			if (timer > limitTime) {
 				isOpen3 = true;
 				PlayerPrefs.SetInt ("isOpen3", 1);
+				PlayerPrefs.SetString ("LaunchDate", string.Empty);
 				PlayerPrefs.SetInt ("dzen", 40);
+				TextOpen.SetActive (false);
+				TextTimer.SetActive (false);
 				Hard.GetComponent<Image> ().sprite = Hard1;
 			}
 		}
@@ -258,7 +262,7 @@ public class Select : MonoBehaviour
 			// On resume, timer is rebuilt from LaunchDate alone. Time accumulated in Update is
 			// replaced, not added.
 			savedDate = PlayerPrefs.GetString ("LaunchDate", string.Empty);
-			if (savedDate.Equals (string.Empty)) {
+			if (savedDate.Equals (string.Empty) || !DateTime.TryParse (savedDate, out launchDate)) {
 				savedDate = System.DateTime.Now.ToString ();
 				PlayerPrefs.SetString ("LaunchDate", savedDate);
 			}

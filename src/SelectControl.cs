@@ -59,7 +59,9 @@ public class SelectControl : MonoBehaviour {
 			savedDate = System.DateTime.Now.ToString();
 			PlayerPrefs.SetString("LaunchDate", savedDate);
 		}
-		DateTime.TryParse(savedDate, out launchDate);
+		// A date that does not read, or one ahead of the clock, counts as no time away.
+		if (!DateTime.TryParse(savedDate, out launchDate) || launchDate > System.DateTime.Now)
+			launchDate = System.DateTime.Now;
 		long fromStartupSecs = (long)(System.DateTime.Now - launchDate).Seconds + (long)(System.DateTime.Now - launchDate).Minutes * 60 + (long)(System.DateTime.Now - launchDate).Hours * 3600 + (long)(System.DateTime.Now - launchDate).Days * 86400;
 
 		// Integer division drops the remainder. For example, 1250 s away at restoreTime 60 gives
@@ -97,6 +99,9 @@ public class SelectControl : MonoBehaviour {
 				energy = MaxEnergy;
 			}
 			PlayerPrefs.SetInt ("energy", energy);
+			// The paid time ends now, so the offline gain counts only from here; a full bar clears
+			// LaunchDate as in Start.
+			PlayerPrefs.SetString ("LaunchDate", energy < MaxEnergy ? System.DateTime.Now.ToString () : string.Empty);
 			BarControl (Bar, MaxEnergy, energy);
 		}
 	}
@@ -276,7 +281,8 @@ public class SelectControl : MonoBehaviour {
 				savedDate = System.DateTime.Now.ToString ();
 				PlayerPrefs.SetString ("LaunchDate", savedDate);
 			}
-			DateTime.TryParse (savedDate, out launchDate);
+			if (!DateTime.TryParse (savedDate, out launchDate) || launchDate > System.DateTime.Now)
+				launchDate = System.DateTime.Now;
 			long fromStartupSecs = (long)(System.DateTime.Now - launchDate).Seconds + (long)(System.DateTime.Now - launchDate).Minutes * 60 + (long)(System.DateTime.Now - launchDate).Hours * 3600 + (long)(System.DateTime.Now - launchDate).Days * 86400;
 
 			// Same offline gain as Start: whole restoreTime periods since LaunchDate.

@@ -54,6 +54,13 @@ public class GameTests : Session
         Assert.Equal("20/20", BarText("Bar"));
         Assert.Equal("", PlayerPrefs.GetString("LaunchDate2", "not cleared"));
         Assert.Equal(0f, PlayerPrefs.GetFloat("timer2", -1));
+
+        // A date saved in another culture's format counts as no time away.
+        PlayerPrefs.SetInt("dzen", 5);
+        PlayerPrefs.SetString("LaunchDate2", "31.12.2025 23:59:59");
+        Player.Start("Game");
+        Run("wait 0.1");
+        Assert.Equal("5/20", BarText("Bar"));
     }
 
     [Fact]

@@ -34,9 +34,17 @@ public class SelectControlTests : Session
         Player.Start("SelectControl");
         Run("wait 0.1");
         Assert.Equal("7/100", BarText("Bar"));
+        // The minute on screen is paid once: coming back, or a pause, adds nothing for it.
+        PlayerPrefs.SetString("LaunchDate", DateTime.Now.AddSeconds(-61).ToString());
         Run("wait 61");
         Assert.Equal("8/100", BarText("Bar"));
+        Player.Start("SelectControl");
+        Run("wait 0.1");
+        Assert.Equal("8/100", BarText("Bar"));
+        PlayerPrefs.SetString("LaunchDate", DateTime.Now.AddSeconds(-61).ToString());
+        Run("wait 61", "pause", "resume");
+        Assert.Equal("9/100", BarText("Bar"));
         Assert.DoesNotContain("Screen: Game", Run("click Play"));
-        Assert.Equal(8, PlayerPrefs.GetInt("energy", 0));
+        Assert.Equal(9, PlayerPrefs.GetInt("energy", 0));
     }
 }
