@@ -320,10 +320,10 @@ public class BallScript2 : MonoBehaviour
     private Vector3 InverseVector(Vector3 vector3, GameObject obj)
     {
         var inverseVector = Vector3.zero;
-        var localPos = obj.transform.position;
-        inverseVector = vector3 - localPos;
+        var center = obj.transform.position;
+        inverseVector = vector3 - center;
         inverseVector *= -1;
-        inverseVector += localPos;
+        inverseVector += center;
         return inverseVector;
     }
 
@@ -364,12 +364,12 @@ public class BallScript2 : MonoBehaviour
     /// </summary>
     private void IncreaseBallSizeUpdate(float maxLimit, GameObject ball, float time)
     {
-        float timeTemp = time;
-        timeTemp *= Time.deltaTime;
+        float step = time;
+        step *= Time.deltaTime;
 
         if (ball.transform.localScale.x < maxLimit && ball.transform.localScale.y < maxLimit && ball.transform.localScale.z < maxLimit)
         {
-            ball.transform.localScale += new Vector3(timeTemp, timeTemp, timeTemp);
+            ball.transform.localScale += new Vector3(step, step, step);
         }
     }
     /// <summary>
@@ -378,42 +378,42 @@ public class BallScript2 : MonoBehaviour
     /// </summary>
     private void DecreaseBallSizeUpdate(float minLimit, GameObject ball, float time)
     {
-        float timeTemp = time;
-        timeTemp *= Time.deltaTime;
+        float step = time;
+        step *= Time.deltaTime;
 
         if (ball.transform.localScale.x > minLimit && ball.transform.localScale.y > minLimit && ball.transform.localScale.z > minLimit)
         {
-            ball.transform.localScale -= new Vector3(timeTemp, timeTemp, timeTemp);
+            ball.transform.localScale -= new Vector3(step, step, step);
         }
 
         if (ball != null)
         {
             if (ball.transform.position.x > ballObject.transform.position.x)
             {
-                ball.transform.position = new Vector3(ball.transform.position.x - 5 * timeTemp * Time.deltaTime, ball.transform.position.y, ball.transform.position.z);
+                ball.transform.position = new Vector3(ball.transform.position.x - 5 * step * Time.deltaTime, ball.transform.position.y, ball.transform.position.z);
 
             }
             else
             {
-                ball.transform.position = new Vector3(ball.transform.position.x + 5 * timeTemp * Time.deltaTime, ball.transform.position.y, ball.transform.position.z);
+                ball.transform.position = new Vector3(ball.transform.position.x + 5 * step * Time.deltaTime, ball.transform.position.y, ball.transform.position.z);
             }
             if (ball.transform.position.y > ballObject.transform.position.y)
             {
-                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y - 5 * timeTemp * Time.deltaTime, ball.transform.position.z);
+                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y - 5 * step * Time.deltaTime, ball.transform.position.z);
 
             }
             else
             {
-                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y + 5 * timeTemp * Time.deltaTime, ball.transform.position.z);
+                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y + 5 * step * Time.deltaTime, ball.transform.position.z);
             }
             if (ball.transform.position.z > ballObject.transform.position.z)
             {
-                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z - 5 * timeTemp * Time.deltaTime);
+                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z - 5 * step * Time.deltaTime);
 
             }
             else
             {
-                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z + 5 * timeTemp * Time.deltaTime);
+                ball.transform.position = new Vector3(ball.transform.position.x, ball.transform.position.y, ball.transform.position.z + 5 * step * Time.deltaTime);
             }
         }
     }
@@ -455,7 +455,7 @@ public class BallScript2 : MonoBehaviour
         narval.SetActive(true);
         if (press)
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
             this.music.GetComponent<music>().Increaser();
             startDownCycle1 = false;
             // The clip is switched only after the rainbow has fully faded in, so the animation
@@ -465,11 +465,11 @@ public class BallScript2 : MonoBehaviour
                 // The clip names ending in " 2" or " 1" are the reverse states. A press during a
                 // reverse state resumes the forward clip at the same normalized time. Time at or
                 // past 1 means the reverse clip had finished, so the forward clip restarts from 0.
-                if (clipInfo1.IsName("anim_2 2"))
+                if (stateInfo.IsName("anim_2 2"))
                 {
                     if (!startUpCycle1)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1)
                         {
                             timeAnim = 0;
@@ -481,11 +481,11 @@ public class BallScript2 : MonoBehaviour
                 }
                 else
                 {
-                    if (clipInfo1.IsName("anim_3 1"))
+                    if (stateInfo.IsName("anim_3 1"))
                     {
                         if (!startUpCycle1)
                         {
-                            float timeAnim = clipInfo1.normalizedTime;
+                            float timeAnim = stateInfo.normalizedTime;
                             if (timeAnim >= 1)
                             {
                                 timeAnim = 0;
@@ -502,7 +502,7 @@ public class BallScript2 : MonoBehaviour
                             // The flag is set only once the Animator reports anim_2. Play takes
                             // effect on a later update, so Play is repeated until the state has
                             // actually changed.
-                            if (clipInfo1.IsName("anim_2"))
+                            if (stateInfo.IsName("anim_2"))
                             {
                                 startUpCycle1 = true;
                             }
@@ -518,16 +518,16 @@ public class BallScript2 : MonoBehaviour
         }
         else
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
             this.music.GetComponent<music>().Decreaser();
             startUpCycle1 = false;
             if (color >= 1)
             {
-                if (clipInfo1.IsName("anim_2"))
+                if (stateInfo.IsName("anim_2"))
                 {
                     if (!startDownCycle1)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1f)
                         {
                             timeAnim = 1;
@@ -543,11 +543,11 @@ public class BallScript2 : MonoBehaviour
                 }
                 else 
                 {
-                    if (clipInfo1.IsName("anim_3"))
+                    if (stateInfo.IsName("anim_3"))
                     {
                         if (!startDownCycle1)
                         {
-                            float timeAnim = clipInfo1.normalizedTime;
+                            float timeAnim = stateInfo.normalizedTime;
                             if (timeAnim >= 1f)
                             {
                                 timeAnim = 1;
@@ -596,23 +596,23 @@ public class BallScript2 : MonoBehaviour
         // candy1 never emits visible particles in this set. Its lifetime is 0, so new particles
         // die immediately. candy2 is set to 5 s each frame and dropped to 0 on release, which
         // stops new candy and lets existing particles finish.
-        var mainCandy = candy1.main;
-        mainCandy.startLifetime = 0;
+        var mainCandy1 = candy1.main;
+        mainCandy1.startLifetime = 0;
 
-        var mainCandy1 = candy2.main;
-        mainCandy1.startLifetime = 5;
+        var mainCandy2 = candy2.main;
+        mainCandy2.startLifetime = 5;
         if (press)
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
             this.music.GetComponent<music>().Increaser();
             startDownCycle2 = false;
             if (color >= 1f)
             {
-                if (clipInfo1.IsName("crazy_3 0"))
+                if (stateInfo.IsName("crazy_3 0"))
                 {
                     if (!startUpCycle2)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1)
                         {
                             timeAnim = 0;
@@ -638,21 +638,21 @@ public class BallScript2 : MonoBehaviour
         }
         else
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
-            mainCandy = candy1.main;
-            mainCandy.startLifetime = 0;
-
-            mainCandy1 = candy2.main;
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            mainCandy1 = candy1.main;
             mainCandy1.startLifetime = 0;
+
+            mainCandy2 = candy2.main;
+            mainCandy2.startLifetime = 0;
             this.music.GetComponent<music>().Decreaser();
             startUpCycle2 = false;
             if (color >= 1)
             {
-                if (clipInfo1.IsName("crazy_3"))
+                if (stateInfo.IsName("crazy_3"))
                 {
                     if (!startDownCycle2)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1f)
                         {
                             timeAnim = 1;
@@ -692,7 +692,7 @@ public class BallScript2 : MonoBehaviour
     {
         // The state is read before Play is called this frame, so the branches act on the state
         // from the previous update.
-        var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+        var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
         rainbowSpiral.SetActive(true);
         narval.SetActive(true);
         if (press)
@@ -701,11 +701,11 @@ public class BallScript2 : MonoBehaviour
             startDownCycle3 = false;
             if (colorB >= 1f)
             {
-                if (clipInfo1.IsName("anim_8_1 0"))
+                if (stateInfo.IsName("anim_8_1 0"))
                 {
                     if (!startUpCycle3)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1)
                         {
                             timeAnim = 0;
@@ -735,11 +735,11 @@ public class BallScript2 : MonoBehaviour
             startUpCycle3 = false;
             if (colorB >= 1)
             {
-                if (clipInfo1.IsName("anim_8_1"))
+                if (stateInfo.IsName("anim_8_1"))
                 {
                     if (!startDownCycle3)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1f)
                         {
                             timeAnim = 1;
@@ -781,18 +781,18 @@ public class BallScript2 : MonoBehaviour
         narval.SetActive(true);
         if (press)
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
             this.music.GetComponent<music>().Increaser();
             startDownCycle4 = false;
             // Nothing switches until maskPos reports animationEnd. While it has not, startUpCycle4
             // stays false and the check repeats each frame.
             if (!startUpCycle4 && mask.GetComponent<maskPos>().animationEnd)
             {
-                if (clipInfo1.IsName("anim_6_space 0"))
+                if (stateInfo.IsName("anim_6_space 0"))
                 {
                     if (!startUpCycle4)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1)
                         {
                             timeAnim = 0;
@@ -803,11 +803,11 @@ public class BallScript2 : MonoBehaviour
                 }
                 else 
                 {
-                    if (clipInfo1.IsName("anim_6_space_2 1"))
+                    if (stateInfo.IsName("anim_6_space_2 1"))
                     {
                         if (!startUpCycle4)
                         {
-                            float timeAnim = clipInfo1.normalizedTime;
+                            float timeAnim = stateInfo.normalizedTime;
                             if (timeAnim >= 1)
                             {
                                 timeAnim = 0;
@@ -835,14 +835,14 @@ public class BallScript2 : MonoBehaviour
         }
         else
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
             this.music.GetComponent<music>().Decreaser();
             startUpCycle4 = false;
-            if (clipInfo1.IsName("anim_6_space"))
+            if (stateInfo.IsName("anim_6_space"))
             {
                 if (!startDownCycle4)
                 {
-                    float timeAnim = clipInfo1.normalizedTime;
+                    float timeAnim = stateInfo.normalizedTime;
                     if (timeAnim >= 1f)
                     {
                         timeAnim = 1;
@@ -854,11 +854,11 @@ public class BallScript2 : MonoBehaviour
             }
             else
             {
-                if (clipInfo1.IsName("anim_6_space_2"))
+                if (stateInfo.IsName("anim_6_space_2"))
                 {
                     if (!startDownCycle4)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1f)
                         {
                             timeAnim = 1;
@@ -883,7 +883,7 @@ public class BallScript2 : MonoBehaviour
             // retracts in step with the character.
             if (narval.GetComponent<narvalScript>().start && !onceForSpace)
             {
-                float timeAnim = clipInfo1.normalizedTime;
+                float timeAnim = stateInfo.normalizedTime;
                 if (timeAnim >= 1f)
                 {
                     timeAnim = 1;
@@ -904,7 +904,7 @@ public class BallScript2 : MonoBehaviour
         narval.SetActive(true);
         if (press)
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
             this.music.GetComponent<music>().Increaser();
             var mainCandy1 = candyXmas1.main;
             mainCandy1.startLifetime = 5;
@@ -917,11 +917,11 @@ public class BallScript2 : MonoBehaviour
             startDownCycle5 = false;
             if (colorF >= 1f)
             {
-                if (clipInfo1.IsName("anim_7_new_year_1 0"))
+                if (stateInfo.IsName("anim_7_new_year_1 0"))
                 {
                     if (!startUpCycle5)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1)
                         {
                             timeAnim = 0;
@@ -947,7 +947,7 @@ public class BallScript2 : MonoBehaviour
         }
         else
         {
-            var clipInfo1 = narvalAnimator.GetCurrentAnimatorStateInfo(0);
+            var stateInfo = narvalAnimator.GetCurrentAnimatorStateInfo(0);
             var mainCandy1 = candyXmas1.main;
             mainCandy1.startLifetime = 0;
 
@@ -960,11 +960,11 @@ public class BallScript2 : MonoBehaviour
             startUpCycle5 = false;
             if (colorF >= 1)
             {
-                if (clipInfo1.IsName("anim_7_new_year_1"))
+                if (stateInfo.IsName("anim_7_new_year_1"))
                 {
                     if (!startDownCycle5)
                     {
-                        float timeAnim = clipInfo1.normalizedTime;
+                        float timeAnim = stateInfo.normalizedTime;
                         if (timeAnim >= 1f)
                         {
                             timeAnim = 1;

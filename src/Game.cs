@@ -511,7 +511,7 @@ public class Game : MonoBehaviour
     /// </summary>
     public bool Decrease()
     {
-        bool temp = false;
+        bool spent = false;
 		if (!block) {
 			// Spending requires at least dzenDec, so energy never goes below zero.
 			if (dzen >= dzenDec) {
@@ -560,13 +560,13 @@ public class Game : MonoBehaviour
 				StartConditionsPress ();
 				dzen -= dzenDec;
 				PlayerPrefs.SetInt ("dzen", dzen);
-				temp = true;
+				spent = true;
 				BarControl (Bar, MaxDzen, dzen);
 			} else {
 				Dial.GetComponent<Dial>().Appear(3);
 			}
 		}
-        return temp;
+        return spent;
     }
     /// <summary>
     /// Game modes 1, 2, 3 cap energy at 20, 30, 40.
@@ -702,33 +702,33 @@ public class Game : MonoBehaviour
     }
     public Color generateRandomColor()
     {
-        Color temp = new Color ();
+        Color color = new Color ();
         // The upper bound is exclusive, so 0..6 covers all seven colours.
         int rand = UnityEngine.Random.Range (0, 7);
         switch (rand) {
         case 0: 
-            temp = color1;
+            color = color1;
             break;
         case 1: 
-            temp = color2;
+            color = color2;
             break;
         case 2: 
-            temp = color3;
+            color = color3;
             break;
         case 3: 
-            temp = color4;
+            color = color4;
             break;
         case 4: 
-            temp = color5;
+            color = color5;
             break;
         case 5: 
-            temp = color6;
+            color = color6;
             break;
         case 6: 
-            temp = color7;
+            color = color7;
             break;
         }
-        return temp;
+        return color;
     }
     #endregion
     /// <summary>
