@@ -140,8 +140,7 @@ public class BallScript2 : MonoBehaviour
                                         break;
                                 }
 
-                                ballRaycastHit balls = hit.collider.gameObject.GetComponent<ballRaycastHit>();
-                                balls.OnRaycastHit();
+                                hit.collider.gameObject.GetComponent<ballRaycastHit>().OnRaycastHit();
                                 hit.collider.gameObject.GetComponent<ballRaycastHit>().startChain = true;
                                 hit.collider.gameObject.GetComponent<ballRaycastHit>().centralBall = true;
                                 maxBall = hit.collider.gameObject;
@@ -319,9 +318,8 @@ public class BallScript2 : MonoBehaviour
     /// </summary>
     private Vector3 InverseVector(Vector3 vector3, GameObject obj)
     {
-        var inverseVector = Vector3.zero;
         var center = obj.transform.position;
-        inverseVector = vector3 - center;
+        var inverseVector = vector3 - center;
         inverseVector *= -1;
         inverseVector += center;
         return inverseVector;
@@ -334,7 +332,6 @@ public class BallScript2 : MonoBehaviour
     /// </summary>
     private Vector3[] CirclePoints(int points, float radius, Vector3 center)
     {
-        #region
         Vector3[] pointArr = new Vector3[points];
         float deltaAngle = (2 * Mathf.PI) / points;
 
@@ -348,8 +345,7 @@ public class BallScript2 : MonoBehaviour
             pointArr[i] = pos;
         }
         return pointArr;
-        #endregion
-        }
+    }
 
     /// <summary>
     /// Sets the scale directly along a 0 to maxLimit line. Lerp clamps time to 0..1.
@@ -364,8 +360,7 @@ public class BallScript2 : MonoBehaviour
     /// </summary>
     private void IncreaseBallSizeUpdate(float maxLimit, GameObject ball, float time)
     {
-        float step = time;
-        step *= Time.deltaTime;
+        float step = time * Time.deltaTime;
 
         if (ball.transform.localScale.x < maxLimit && ball.transform.localScale.y < maxLimit && ball.transform.localScale.z < maxLimit)
         {
@@ -378,8 +373,7 @@ public class BallScript2 : MonoBehaviour
     /// </summary>
     private void DecreaseBallSizeUpdate(float minLimit, GameObject ball, float time)
     {
-        float step = time;
-        step *= Time.deltaTime;
+        float step = time * Time.deltaTime;
 
         if (ball.transform.localScale.x > minLimit && ball.transform.localScale.y > minLimit && ball.transform.localScale.z > minLimit)
         {

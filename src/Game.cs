@@ -696,7 +696,7 @@ public class Game : MonoBehaviour
             if (scaleBar != null)
             {
                 // A max of 0 gives a NaN fill; all shown callers pass a positive max.
-                scaleBar.GetComponent<Image>().fillAmount = (float)value / (float)max;
+                scaleBar.GetComponent<Image>().fillAmount = (float)value / max;
             }
         }
     }

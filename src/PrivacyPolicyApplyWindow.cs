@@ -165,8 +165,7 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
     /// </summary>
     IEnumerator _LoadPolicyText()
     {
-        string url = NorvarixKey;
-        url = Urls[CurrentUrl] + NorvarixKey + "/";
+        string url = Urls[CurrentUrl] + NorvarixKey + "/";
         WWW www = new WWW(url);
         yield return www;
 

@@ -117,7 +117,7 @@ public class Select : MonoBehaviour
 			timer += Time.deltaTime;
 			PlayerPrefs.SetFloat ("timer", timer);
 			// The countdown is drawn as DD:HH:MM:SS.
-			TimeSpan t = TimeSpan.FromSeconds ((double)(limitTime - timer));
+			TimeSpan t = TimeSpan.FromSeconds (limitTime - timer);
 			string result = string.Format ("{0:D2}:{1:D2}:{2:D2}:{3:D2}", t.Days, t.Hours, t.Minutes, t.Seconds);
 			TextTimer.GetComponent<Text> ().text = result;
 			if (timer > limitTime) {

@@ -200,7 +200,7 @@ public class SelectControl : MonoBehaviour {
 		if (Scale != null)
 		{
 			// Fill is value over max. For example, 30 of 100 gives 0.3.
-			Scale.GetComponent<Image>().fillAmount = (float)value / (float)max;
+			Scale.GetComponent<Image>().fillAmount = (float)value / max;
 		}
 	}
 	private void RotateCircleLeft()
